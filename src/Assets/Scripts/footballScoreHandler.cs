@@ -1,0 +1,23 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class footballScoreHandler : MonoBehaviour {
+	public playerPrefs playerPrefs;
+	public AudioSource crowdGoalSound;
+	public AudioSource coinSound;
+	public u player;
+
+	void Start () {
+	
+	}
+
+	void OnTriggerEnter (Collider other)
+	{
+
+		playerPrefs.updateScore(3);
+		coinSound.Play();
+		crowdGoalSound.Play();
+		player.shootIsHit();
+		gameObject.SetActive(false);
+	}
+}

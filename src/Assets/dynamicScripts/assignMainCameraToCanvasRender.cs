@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[System.Serializable]
+public class assignMainCameraToCanvasRender : UnityEngine.MonoBehaviour
+{
+    private UnityEngine.Canvas canvas;
+    
+    public virtual void Start()
+    {
+        canvas = ((UnityEngine.Component)this).GetComponent<UnityEngine.Canvas>();
+        canvas.worldCamera = UnityEngine.Camera.main;
+    }
+
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+[System.Serializable]
+public class mainRoomScript : UnityEngine.MonoBehaviour
+{
+    [System.NonSerialized]
+    public static bool x;
+    
+    public virtual void Awake()
+    {
+        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animator>().SetInteger("mainRoomVisits", golbalVariablesOb.mainRoomVisits);
+        golbalVariablesOb.mainRoomVisits++;
+    }
+
+    public virtual void Main()
+    {
+    }
+
+    static mainRoomScript()
+    {
+    }
+}
