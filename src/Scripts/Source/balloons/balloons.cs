@@ -257,7 +257,7 @@ public class balloons : UnityEngine.MonoBehaviour
         return ((balloonBonus)Boo.Lang.Runtime.RuntimeServices.Coerce(this.bonusTextsList[((int)(bonusTextsList.length-1))], typeof(balloonBonus)));
     }
 
-    public object getBombedBalloon()
+    public bombedBalloon getBombedBalloon()
     {
         System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(BombedBalloonsList));
         while (enumerator.MoveNext())
@@ -270,11 +270,11 @@ public class balloons : UnityEngine.MonoBehaviour
             }
         }
         this.initializeBumbedBalloons(5);
-        return (BombedBalloonsList[((int)(BombedBalloonsList.length - 1))]);
+        return (bombedBalloon)(BombedBalloonsList[((int)(BombedBalloonsList.length - 1))]);
 
     }
 
-    public object getBalloon()
+    public balloon getBalloon()
     {
         System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList));
         while (enumerator.MoveNext())
@@ -289,11 +289,11 @@ public class balloons : UnityEngine.MonoBehaviour
             }
         }
         this.initializeBalloons(5);
-        return (balloonsList[((int)(balloonsList.length - 1))]);
+        return (balloon)(balloonsList[((int)(balloonsList.length - 1))]);
 
     }
 
-    public object getFeatureBalloon()
+    public balloon getFeatureBalloon()
     {
         shown_features++;
         System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(FeatureBalloonsList));
@@ -309,7 +309,7 @@ public class balloons : UnityEngine.MonoBehaviour
             }
         }
         this.initializeFeatureBalloons(2);
-        return (FeatureBalloonsList[((int)(FeatureBalloonsList.length - 1))]);
+        return (balloon)(FeatureBalloonsList[((int)(FeatureBalloonsList.length - 1))]);
 
     }
 

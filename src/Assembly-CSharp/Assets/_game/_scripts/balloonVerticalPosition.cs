@@ -1,0 +1,6 @@
+public enum balloonVerticalPosition
+{
+    top,
+    middle,
+    bottom
+}

@@ -1,0 +1,5 @@
+public enum mathEquationType {
+	sum,
+	minus,
+	multiplication
+}

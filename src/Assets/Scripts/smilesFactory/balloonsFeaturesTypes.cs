@@ -1,0 +1,5 @@
+public enum balloonsFeaturesTypes {
+  time_down,
+  all_current_color,
+  balloons_health
+}

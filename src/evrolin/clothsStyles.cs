@@ -1,0 +1,6 @@
+public enum clothsStyles
+{
+    islamic,
+    trousers,
+    neat
+}

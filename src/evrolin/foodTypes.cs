@@ -1,0 +1,6 @@
+public enum foodTypes
+{
+    fruits,
+    bakery,
+    dairy
+}

@@ -1,0 +1,4 @@
+public class foodsCheckout
+{
+    public static int boughtFoods;
+}
