@@ -48,18 +48,18 @@ namespace UnityEngine
             frameClock.Restart();
             Time.time += dt;
             Time.deltaTime = dt;
-            each(b => { if (!b.started) { b.started = true; call(b, "Start"); } });
+            each(b => { b.started = true; call(b, "Start"); }, false);
             fixedTime += dt;
             while (fixedTime >= Time.fixedDeltaTime - 1e-5f)
             {
                 fixedTime -= Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                each(b => call(b, "FixedUpdate"));
+                each(b => call(b, "FixedUpdate"), true);
                 Physics.Step();
                 Physics2D.Step();
             }
             Time.deltaTime = dt;
-            each(b => call(b, "Update"));
+            each(b => call(b, "Update"), true);
             foreach (MonoBehaviour b in behaviours())
             {
                 foreach (Coroutine co in b.coroutines.ToArray())
@@ -79,10 +79,11 @@ namespace UnityEngine
             return list;
         }
 
-        static void each(Action<MonoBehaviour> act)
+        // Runs on the enabled behaviours of active objects that have started (or, for Start, that have not).
+        static void each(Action<MonoBehaviour> act, bool started)
         {
             foreach (MonoBehaviour b in behaviours())
-                if (b.enabled && !b.destroyed && b.owner.activeInHierarchy && (b.started || b.awoken)) act(b);
+                if (b.enabled && !b.destroyed && b.owner.activeInHierarchy && b.awoken && b.started == started) act(b);
         }
 
         internal static void step(MonoBehaviour b, Coroutine co)
@@ -188,7 +189,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     bool serialized = engineType || f.IsPublic || f.IsDefined(typeof(SerializeField), false);
-                    if (!serialized || f.IsNotSerialized || (t == typeof(MonoBehaviour)) || (t == typeof(Transform) && f.Name != "localPosition" && f.Name != "rotation" && f.Name != "localScale")) continue;
+                    if (!serialized || f.IsDefined(typeof(NonSerializedAttribute), false) || (t == typeof(MonoBehaviour)) || (t == typeof(Transform) && f.Name != "localPosition" && f.Name != "rotation" && f.Name != "localScale")) continue;
                     f.SetValue(to, mapValue(f.GetValue(from), map));
                 }
         }
