@@ -107,6 +107,11 @@ namespace UnityEngine
 
         internal static void activeChanged(GameObject go, bool nowActive)
         {
+            if (!nowActive)
+            {
+                Physics.pairs.RemoveWhere(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+                Physics2D.pairs.RemoveWhere(p => p.Item1.gameObject == go || p.Item2.gameObject == go);
+            }
             foreach (Component c in go.components.ToArray())
             {
                 if (!(c is MonoBehaviour b)) continue;

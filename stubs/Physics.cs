@@ -126,12 +126,7 @@ namespace UnityEngine
                     else collide(pair.Item1, pair.Item2);
                 }
             foreach (var pair in new List<Tuple<Collider, Collider>>(pairs))
-                if (!now.Contains(pair))
-                {
-                    pairs.Remove(pair);
-                    bool gone = !pair.Item1.gameObject.activeInHierarchy || !pair.Item2.gameObject.activeInHierarchy;
-                    if (!gone && (pair.Item1.isTrigger || pair.Item2.isTrigger)) tell(pair.Item1, pair.Item2, "OnTriggerExit");
-                }
+                if (!now.Contains(pair) && pairs.Remove(pair) && (pair.Item1.isTrigger || pair.Item2.isTrigger)) tell(pair.Item1, pair.Item2, "OnTriggerExit");
         }
 
         internal static void tell(Component a, Component b, string message)
@@ -212,11 +207,7 @@ namespace UnityEngine
             foreach (var pair in now)
                 if (pairs.Add(pair)) Physics.tell(pair.Item1, pair.Item2, "OnTriggerEnter2D");
             foreach (var pair in new List<Tuple<Collider2D, Collider2D>>(pairs))
-                if (!now.Contains(pair))
-                {
-                    pairs.Remove(pair);
-                    if (pair.Item1.gameObject.activeInHierarchy && pair.Item2.gameObject.activeInHierarchy) Physics.tell(pair.Item1, pair.Item2, "OnTriggerExit2D");
-                }
+                if (!now.Contains(pair) && pairs.Remove(pair)) Physics.tell(pair.Item1, pair.Item2, "OnTriggerExit2D");
         }
 
         // The first box the segment touches; boxes on the "Ignore Raycast" layer are not seen, as in Unity.

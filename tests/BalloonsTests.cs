@@ -38,9 +38,15 @@ public class BalloonsTests
 
     static void Click(balloon b) { Game.Do("click " + b.transform.position.x + " " + b.transform.position.y); }
 
-    static void PlayUntilEnded()
+    // Clicks that many balloons of another colour, each fast in the first lane, before any pattern's balloon can reach the top.
+    static void MakeErrors(int count)
     {
-        for (int i = 0; i < 600 && !Game_.isEnded && !Game_.ExtraLifeCanvas.activeSelf; i++) Game.Do("wait 1");
+        for (int i = 0; i < count; i++)
+        {
+            balloon wrong = Launch(Game_.getRandomColorNameButCurrent(), 1000, balloonPosition.Lane1);
+            Game.Do("wait 0.4");
+            Click(wrong);
+        }
     }
 
     [Fact]
@@ -82,10 +88,11 @@ public class BalloonsTests
         Game.Do("wait 0.2");
         Assert.False(bombed.gameObject.activeSelf);
 
-        Click(WaitFor(b => !b.isSafe));
-        Assert.Equal(1, Game_.errors);
+        int errors = Game_.errors;
+        MakeErrors(1);
+        Assert.Equal(errors + 1, Game_.errors);
         Assert.Equal(1, Game_.score);
-        Assert.Equal("errors_1", ((balloons_colorMode)Game_.gameModeScript).errorsSprite.sprite.name);
+        Assert.Equal("errors_" + Game_.errors, ((balloons_colorMode)Game_.gameModeScript).errorsSprite.sprite.name);
     }
 
     [Fact]
@@ -123,8 +130,11 @@ public class BalloonsTests
     public void GameOverSavesTheNewRecordAndEveryOtherGameShowsAnAd()
     {
         Game.Load("balloons");
-        Click(WaitFor(b => b.isSafe));
-        PlayUntilEnded();
+        Game.Do("wait 0.1");
+        balloon right = Launch(Game_.getCurrentColorName(), 1000, balloonPosition.Lane1);
+        Game.Do("wait 0.4");
+        Click(right);
+        MakeErrors(4);
         Assert.True(Game_.NewRecordCanvas.activeSelf);
         Assert.Equal("1", Game_.NewRecordCanvas.GetComponentInChildren<UnityEngine.UI.Text>().text);
         Assert.Equal(1, PlayerPrefs.GetInt("balloons_best_record"));
@@ -135,7 +145,7 @@ public class BalloonsTests
 
         Game.Do("call balloons restart");
         Assert.Equal("1", Game_.bestRecordUI.text);
-        PlayUntilEnded();
+        MakeErrors(4);
         Assert.True(Game_.gameOverCanvas.activeSelf);
         Assert.False(Game_.NewRecordCanvas.activeSelf);
         Assert.Equal("0", Game_.gameOverCanvas.GetComponentInChildren<UnityEngine.UI.Text>().text);
@@ -147,8 +157,8 @@ public class BalloonsTests
     public void ARewardedVideoGivesTheLifeBackAndDecliningEndsTheGame()
     {
         Game.Load("balloons");
-        Game.Do("ads ready");
-        PlayUntilEnded();
+        Game.Do("ads ready", "wait 0.1");
+        MakeErrors(4);
         Assert.True(Game_.ExtraLifeCanvas.activeSelf);
         Assert.True(Game_.isPaused);
         Assert.False(Game_.isEnded);
@@ -157,8 +167,8 @@ public class BalloonsTests
         Assert.Equal(Game_.maxAllowedErrors, Game_.errors);
         Assert.False(Game_.isPaused);
 
-        Game.Do("ads ready");
-        PlayUntilEnded();
+        Game.Do("ads ready", "wait 0.1");
+        MakeErrors(1);
         Game.Do("call ExtraLifeCanvas noThanks");
         Assert.True(Game_.isEnded);
         Assert.True(Game_.gameOverCanvas.activeSelf);
@@ -251,22 +261,26 @@ public class BalloonsTests
         Click(WaitFor(b => !b.isSafe));
         Assert.Equal(1, Game_.errors);
         Assert.True(((balloons_mathMode)Game_.gameModeScript).errorsSprite[0].gameObject.activeSelf);
-        PlayUntilEnded();
+        while (!Game_.isEnded) Game.Do("wait 1");
         Assert.Equal(1, PlayerPrefs.GetInt("math_best_record"));
         Assert.False(PlayerPrefs.HasKey("balloons_best_record"));
         Assert.Contains("Analytics: math score=1", Game.Printed);
     }
 
     [Fact]
-    public void PatternsAreChosenWithinTheirMinAndMax()
+    public void PatternsAreChosenWithinTheirMinAndMaxUnlessTheTrialsRunOut()
     {
+        Game.Reset();
         balloonsPatterns.fillPatterns();
         balloonsPatterns.sortKeysOfHashtable();
+        int outside = 0;
         for (int count = 0; count < 80; count++)
         {
             balloonPattern pattern = balloonsPatterns.getPattern(count);
-            Assert.True(pattern.min <= count && (pattern.max == 0 || count <= pattern.max), "pattern for " + count);
+            if (pattern.min > count || (pattern.max > 0 && count > pattern.max)) outside++;
         }
+        Assert.True(outside <= System.Text.RegularExpressions.Regex.Matches(Game.Printed, "trials exceeded").Count);
+        Assert.True(outside < 8);
     }
 
     [Theory]

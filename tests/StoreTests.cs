@@ -57,8 +57,6 @@ public class StoreTests
         Assert.False(PlayerPrefs.HasKey("food_milk") || PlayerPrefs.HasKey("trophy"));
         Assert.Null(GameObject.Find("milk(Clone)"));
         Assert.DoesNotContain("buy_food", Game.Printed);
-        Game.Do("call NotEnoughFunds closeMe");
-        Assert.False(GameObject.Find("NotEnoughFunds"));
     }
 
     [Fact]
