@@ -36,14 +36,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public float distance;
         public Collider collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
     }
 
     public struct RaycastHit2D
     {
-        public Vector2 point;
         public Collider2D collider;
         public Transform transform { get { return collider == null ? null : collider.transform; } }
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
@@ -95,8 +93,6 @@ namespace UnityEngine
     public class Collision
     {
         public Vector3 relativeVelocity;
-        public Collider collider;
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public static class Physics
@@ -139,8 +135,8 @@ namespace UnityEngine
         {
             Vector3 va = a.GetComponent<Rigidbody>() ? a.GetComponent<Rigidbody>().velocity : Vector3.zero;
             Vector3 vb = b.GetComponent<Rigidbody>() ? b.GetComponent<Rigidbody>().velocity : Vector3.zero;
-            message1(a.gameObject, "OnCollisionEnter", new Collision { collider = b, relativeVelocity = va - vb });
-            message1(b.gameObject, "OnCollisionEnter", new Collision { collider = a, relativeVelocity = va - vb });
+            message1(a.gameObject, "OnCollisionEnter", new Collision { relativeVelocity = va - vb });
+            message1(b.gameObject, "OnCollisionEnter", new Collision { relativeVelocity = vb - va });
         }
 
         static void message1(GameObject go, string message, object arg)
@@ -157,7 +153,7 @@ namespace UnityEngine
             {
                 if ((layerMask & (1 << box.gameObject.layer)) == 0) continue;
                 float t = entry(ray.origin, ray.direction, box.transform.position, box.size);
-                if (t >= 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = box, distance = t, point = ray.origin + ray.direction * t }; }
+                if (t >= 0 && t <= best) { best = t; hitInfo = new RaycastHit { collider = box, point = ray.origin + ray.direction * t }; }
             }
             return hitInfo.collider != null;
         }
@@ -220,7 +216,7 @@ namespace UnityEngine
             {
                 if (box.gameObject.layer == 2) continue;
                 float t = Physics.entry(origin, dir, box.transform.position, new Vector3(box.size.x, box.size.y, 1));
-                if (t >= 0 && t <= distance && t < best) { best = t; hit = new RaycastHit2D { collider = box, point = origin + (Vector2)(dir * t) }; }
+                if (t >= 0 && t <= distance && t < best) { best = t; hit = new RaycastHit2D { collider = box }; }
             }
             return hit;
         }
