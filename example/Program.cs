@@ -14,7 +14,7 @@ public static class Program
     public static void Main(string[] args)
     {
         Scenes.Register();
-        SceneManager.LoadScene(args.Length > 0 ? args[0] : "balloons");
+        load(args.Length > 0 ? args[0] : "balloons");
         string line;
         while ((line = Console.ReadLine()) != null) Run(line);
     }
@@ -40,12 +40,19 @@ public static class Program
                 else if (w[0] == "call") go.SendMessage(w[2], w.Length > 3 ? w[3] : null);
                 else animate(go.GetComponent<Animator>(), w[2], w[3]);
                 break;
-            case "scene": SceneManager.LoadScene(w[1]); break;
+            case "scene": load(w[1]); break;
             case "mic": Microphone.level = number(w[1]); break;
             case "ads": Advertisement.ready.Add("rewardedVideo"); break;
             case "show": show(); break;
             default: Console.WriteLine("unknown command: " + w[0]); break;
         }
+    }
+
+    // A loaded scene is on the screen after its first frame (Awake and Start have run): only then does a player act.
+    static void load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Engine.Frame(FrameTime);
     }
 
     static float number(string text) { return float.Parse(text, CultureInfo.InvariantCulture); }

@@ -54,7 +54,7 @@ public class BalloonsTests
     {
         Game.Reset();
         PlayerPrefs.SetInt("balloons_best_record", 7);
-        Game.Do("scene balloons", "wait 1");
+        Game.Do("scene balloons", "wait 0.9");
         Assert.Equal("7", Game_.bestRecordUI.text);
         Assert.True(Game_.balloonsList.length >= 20 && Game_.BombedBalloonsList.length >= 5 && Game_.bonusTextsList.length >= 10);
         Assert.Equal(Game_.getCurrentColor().getColor(), Game_.currentColorUI.color);

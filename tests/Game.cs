@@ -15,7 +15,7 @@ static class Game
     public static void Load(string scene, int seed = 1)
     {
         Reset(seed);
-        SceneManager.LoadScene(scene);
+        Program.Run("scene " + scene);
     }
 
     // A new player: nothing saved, no ad ready, silence, the button up.

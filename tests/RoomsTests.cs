@@ -165,7 +165,6 @@ public class RoomsTests
     public void ChoosingAPrayerThenNextWhileTheChildWaitsAndADonePrayerAddToTheScore()
     {
         Game.Load("prayer");
-        Game.Do("wait 0.1");
         Assert.Equal(new Vector3(0, 3, -5), Camera.main.transform.position);
         GameObject choose = Game.Get<prayer>("saudi_child").prayerChooseCanvas;
         Game.Do("call saudi_child startFajrPrayer");

@@ -12,7 +12,7 @@ public class StoreTests
     {
         Game.Reset();
         foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
-        Game.Do("scene " + scene, "wait 0.1");
+        Game.Do("scene " + scene);
     }
 
     // The flying copy of the food ends under the cart at the spot (the Lerp stops a hair before 1).
