@@ -9,9 +9,11 @@ public static partial class Scenes
         switchScene switcher = SceneHandler().GetComponent<switchScene>();
         MainCamera(new Vector3(0, 0, -10));
 
-        // The child: eats the dropped foods, reads the duaa after eating (its clip's event calls AfterEatDuaaIsRead).
+        // The child, its box on the screen from (310, 150) to (490, 450): eats the foods dropped on it, reads the duaa
+        // after eating (its clip's event calls AfterEatDuaaIsRead).
         GameObject child = Obj("child");
         WithAnimator(child, "readAfterEatDuaa");
+        Box(child, new Vector3(3, 5, 1));
         var kitchen = child.AddComponent<kitchenRoomScript>();
         kitchen.afterEatDuaa = Sound(child, "afterEatDuaa", 6);
         kitchen.switchSceneScript = switcher;
@@ -25,6 +27,7 @@ public static partial class Scenes
         Engine.Template(piece);
 
         GameObject canvas = Obj("Canvas", null, typeof(RectTransform), typeof(Canvas));
+        canvas.transform.position = new Vector3(Screen.width / 2, Screen.height / 2, 0); // on the screen: positions are screen points
         Rect("foodsRow", canvas.transform, -225, -220, 600, 140).AddComponent<addSavedFoodsInside>().foodPrefab = piece;
         Ui<Image>("backButton", canvas.transform, -350, 250, 80, 80).sprite = new Sprite { name = "back" };
     }

@@ -278,6 +278,12 @@ namespace UnityEngine
 
         public Transform GetChild(int index) { return children[index]; }
 
+        public bool IsChildOf(Transform parent)
+        {
+            for (Transform t = this; t != null; t = t.parentTransform) if (t == parent) return true;
+            return false;
+        }
+
         public Transform Find(string name)
         {
             foreach (Transform child in children) if (child.name == name) return child;
@@ -307,5 +313,15 @@ namespace UnityEngine
         }
 
         public Vector3 anchoredPosition3D { get { return localPosition; } set { localPosition = value; } }
+    }
+
+    // A rect is centred on its position, which for a screen-space canvas is its screen point.
+    public static class RectTransformUtility
+    {
+        public static bool RectangleContainsScreenPoint(RectTransform rect, Vector2 screenPoint)
+        {
+            Vector2 d = screenPoint - (Vector2)rect.position;
+            return Math.Abs(d.x) * 2 <= rect.sizeDelta.x && Math.Abs(d.y) * 2 <= rect.sizeDelta.y;
+        }
     }
 }

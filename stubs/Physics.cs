@@ -145,6 +145,9 @@ namespace UnityEngine
                 if (c is MonoBehaviour m && m.enabled && !go.destroyed) Engine.call(m, message, arg);
         }
 
+        // Every layer but "Ignore Raycast", as far as the ray goes.
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, ~(1 << 2)); }
+
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
         {
             hitInfo = new RaycastHit();

@@ -22,6 +22,13 @@ public class StoreTests
         Assert.True((spot - clone.position).magnitude < 0.5f, food + " at " + clone.position);
     }
 
+    // The player presses on the food, moves it to a screen point and lets it go there.
+    static void Drag(draggableFood food, string to)
+    {
+        Vector3 p = food.transform.position;
+        Game.Do("press " + p.x + " " + p.y, "move " + to, "release");
+    }
+
     static int Count(string text, string part) { return text.Split(part).Length - 1; }
 
     [Fact]
@@ -60,7 +67,7 @@ public class StoreTests
     }
 
     [Fact]
-    public void KitchenLaysOutTheSavedFoodsEatingOneCountsItAndBackReadsTheDuaaThenGoesToTheMainRoom()
+    public void KitchenLaysOutTheSavedFoodsOneDroppedOnTheChildIsEatenAndBackReadsTheDuaaThenGoesToTheMainRoom()
     {
         StartWith("kitchen", ("food_apple", 2), ("food_milk", 1));
         draggableFood[] foods = Object.FindObjectsOfType<draggableFood>().OrderByDescending(f => f.count).ToArray();
@@ -68,9 +75,16 @@ public class StoreTests
         Assert.Equal(new[] { "goods/food/apple", "goods/food/milk" }, foods.Select(f => f.GetComponent<Image>().sprite.name));
         Assert.NotEqual(foods[0].transform.position, foods[1].transform.position);
 
-        Game.Do("call food eat");
-        Assert.Equal(2, PlayerPrefs.GetInt("food_apple") + PlayerPrefs.GetInt("food_milk"));
+        Vector3 apple = foods[0].transform.position, milk = foods[1].transform.position;
+        Drag(foods[0], "400 300");
+        Assert.Equal(1, PlayerPrefs.GetInt("food_apple"));
         Assert.Equal(1, kitchenRoomScript.Instance.eatenFood);
+        Assert.True(foods[0].gameObject.activeSelf);
+        Assert.Equal(apple, foods[0].transform.position);
+        Drag(foods[1], "700 300");
+        Assert.Equal(1, PlayerPrefs.GetInt("food_milk"));
+        Assert.Equal(1, kitchenRoomScript.Instance.eatenFood);
+        Assert.Equal(milk, foods[1].transform.position);
         Game.Do("call child BackIsPressed");
         Assert.True(Game.Get<Animator>("child").GetBool("readAfterEatDuaa"));
         Assert.Equal("kitchen", Scene);
@@ -96,11 +110,13 @@ public class StoreTests
         foreach (int noAds in new[] { 0, 1 })
         {
             StartWith("kitchen", ("food_apple", 2), ("no_ads", noAds));
-            Game.Do("call food eat", "call child BackIsPressed", "call child AfterEatDuaaIsRead");
+            Drag(Game.Get<draggableFood>("food"), "400 300");
+            Game.Do("call child BackIsPressed", "call child AfterEatDuaaIsRead");
             Assert.DoesNotContain("AdMob: interstitial", Game.Printed);
             Game.Do("scene kitchen", "wait 0.1");
             Assert.Equal(1 - noAds, Count(Game.Printed, "AdMob: interstitial loaded"));
-            Game.Do("call food eat", "call child BackIsPressed", "call child AfterEatDuaaIsRead");
+            Drag(Game.Get<draggableFood>("food"), "400 300");
+            Game.Do("call child BackIsPressed", "call child AfterEatDuaaIsRead");
             Assert.Equal(1 - noAds, Count(Game.Printed, "AdMob: interstitial shown"));
             Assert.Equal("mainRoom", Scene);
         }
