@@ -64,9 +64,7 @@ public class playerPrefs : UnityEngine.MonoBehaviour
 
     public virtual void consumeScore(int points)
     {
-        golbalVariablesOb._score -= points;
-        UnityEngine.PlayerPrefs.SetInt("score", golbalVariablesOb._score);
-        UnityEngine.PlayerPrefs.Save();
+        updateScore(-points);
     }
 
     public virtual void updateTrophy(float value)
