@@ -111,18 +111,20 @@ public class BalloonsTests
     }
 
     [Fact]
-    public void DraggingAcrossTwoCurrentColorBalloonsGivesABonus()
+    public void DraggingAcrossThreeCurrentColorBalloonsGivesTheBonusItShows()
     {
         Game.Load("balloons");
         Game.Do("wait 0.1");
         balloon first = Launch(Game_.getCurrentColorName(), 0, balloonPosition.Lane1);
         balloon second = Launch(Game_.getCurrentColorName(), 0, balloonPosition.Lane2);
+        balloon third = Launch(Game_.getCurrentColorName(), 0, balloonPosition.Lane3);
         Game.Do("wait 2.5");
         Game.Do("press " + first.transform.position.x + " " + first.transform.position.y);
-        Game.Do("move " + second.transform.position.x + " " + second.transform.position.y, "release");
-        Assert.Equal(2 + 3, Game_.score);
+        Game.Do("move " + second.transform.position.x + " " + second.transform.position.y);
+        Game.Do("move " + third.transform.position.x + " " + third.transform.position.y, "release");
+        Assert.Equal(3 + 9, Game_.score);
         balloonBonus bonus = Game_.bonusTextsList.Cast<balloonBonus>().Single(b => b.gameObject.activeSelf);
-        Assert.Equal("+3", bonus.text.text);
+        Assert.Equal("+9", bonus.text.text);
         Assert.Equal(Game_.getCurrentColor().getColor(), bonus.text.color);
     }
 
@@ -265,6 +267,19 @@ public class BalloonsTests
         Assert.Equal(1, PlayerPrefs.GetInt("math_best_record"));
         Assert.False(PlayerPrefs.HasKey("balloons_best_record"));
         Assert.Contains("Analytics: math score=1", Game.Printed);
+    }
+
+    [Fact]
+    public void MathAnswersGoOnAnyBalloonAndLaterMultiplicationsUseBothFactorRanges()
+    {
+        Game.Load("math");
+        Assert.Contains(Enumerable.Range(0, 100).Select(i => mathPatterns.getPattern(10)), p => p.items[p.items.Count - 1].isCurrentColor);
+        foreach (int count in new[] { 60, 80, 150 })
+        {
+            mathEquation[] products = Enumerable.Range(0, 300).Select(i => mathPatterns.getBestMathEquation(count)).Where(e => e.type == mathEquationType.multiplication).ToArray();
+            Assert.NotEmpty(products);
+            Assert.All(products, e => Assert.True(e.param2 > 1));
+        }
     }
 
     [Fact]

@@ -116,6 +116,22 @@ public class RoomsTests
     }
 
     [Fact]
+    public void SpeechRecordedWhenTheMicrophoneRestartsAfterAMinuteIsPlayedBackFromItsOwnClip()
+    {
+        Game.Load("mainRoom");
+        StartTalking();
+        Game.Do("wait 57", "mic 0.3", "wait 1");
+        AudioSource voice = Game.Get<AudioSource>("saudi_child");
+        AudioClip recorded = voice.clip;
+        Game.Do("wait 1");
+        Assert.Contains("Shoud stop and play and initialize again", Game.Printed);
+        Assert.True(voice.isPlaying);
+        Assert.Same(recorded, voice.clip);
+        Game.Do("wait 2");
+        Assert.NotSame(recorded, voice.clip);
+    }
+
+    [Fact]
     public void ATooShortSoundIsDroppedAndNotPlayedBack()
     {
         Game.Load("mainRoom");
@@ -136,6 +152,12 @@ public class RoomsTests
         Assert.DoesNotContain("start listening", Game.Printed);
         Game.Do("wait 0.6");
         Assert.Contains("start listening", Game.Printed);
+
+        Game.Load("mainRoom");
+        StartTalking();
+        Game.Do("click 100 180", "wait 3.3", "click 100 180", "mic 0.3", "wait 1");
+        Assert.True(Game.Get<AudioSource>("radio").isPlaying);
+        Assert.DoesNotContain("start listening", Game.Printed);
     }
 
     [Fact]

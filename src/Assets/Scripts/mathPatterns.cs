@@ -75,12 +75,12 @@ public class mathPatterns : MonoBehaviour
 		//multiplication
 		
 		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(40).setMax(50).setMinParam1(1).setMaxParam1(3).setMaxParams(4));
-		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(50).setMax(75).setMinParam1(2).setMaxParam1(3).setMinParam1(2).setMaxParam1(7));
-		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(75).setMax(95).setMinParam1(3).setMaxParam1(5).setMinParam1(3).setMaxParam1(9));
+		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(50).setMax(75).setMinParam1(2).setMaxParam1(3).setMinParam2(2).setMaxParam2(7));
+		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(75).setMax(95).setMinParam1(3).setMaxParam1(5).setMinParam2(3).setMaxParam2(9));
 		
 		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(90).setMax(140).setMinParams(4).setMaxParams(10));
 		
-		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(125).setMax(200).setMinParam1(2).setMaxParam1(4).setMinParam1(10).setMaxParam1(20));
+		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(125).setMax(200).setMinParam1(2).setMaxParam1(4).setMinParam2(10).setMaxParam2(20));
 		
 		mathEquationPatterns.Add(new mathEquationPattern().setType(mathEquationType.multiplication).setMin(200).setMinParams(10).setMaxParams(20));
 
@@ -124,7 +124,7 @@ public class mathPatterns : MonoBehaviour
 	public static int getCorrectAnswerIndex (balloonPattern pattern){
 		int correctAnswerIndex = -1;
 		while (true){
-			correctAnswerIndex = Random.Range(0, pattern.items.Count-1);
+			correctAnswerIndex = Random.Range(0, pattern.items.Count);
 			if ( ! pattern.items[correctAnswerIndex].getIsFeature() ) break;
 			Debug.Log("correct answer should not be as feature");
 		}

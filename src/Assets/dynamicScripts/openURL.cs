@@ -17,6 +17,8 @@ public class openURL : UnityEngine.MonoBehaviour
             UnityEngine.Application.OpenURL(url);
             if (alternative != string.Empty)
                 StartCoroutine(openAlternative());
+            else
+                canClick = true;
         }
     }
 

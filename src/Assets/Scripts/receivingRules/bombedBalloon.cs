@@ -22,6 +22,7 @@ public class bombedBalloon : MonoBehaviour{
 
     Quaternion rotation = rectTransform.rotation;
     rotation.z = balloon.rectTransform.rotation.z;
+    rotation.w = balloon.rectTransform.rotation.w;
     rectTransform.rotation = rotation;
 
     balloonStyleObject.color = balloon.balloonStyleObject.color;

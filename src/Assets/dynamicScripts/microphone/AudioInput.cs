@@ -36,6 +36,7 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
     private bool canRecord = false;
     private bool havingGameSounds = false;
     private bool hasMicrophonePermissions = false;
+    private int gameSoundsChanges = 0;
 
     public virtual void Start()
     {
@@ -56,7 +57,6 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Debug.Log(("Shoud stop and play and initialize again"));
                 stopListeningAndPlayAudio();
-                initMicrophone();
             }
             else
             {
@@ -195,6 +195,7 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
             {
                 while (UnityEngine.Microphone.GetPosition(null) <= 0)
                 {
+                    yield return null;
                 }
                 isMicrophoneInitialized = true;
                 microphoneInitializedTime = UnityEngine.Time.time;
@@ -275,9 +276,11 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator setHavingGameSounds(bool status)
     {
+        int change = ++gameSoundsChanges;
         if (!status)
             yield return new UnityEngine.WaitForSeconds(0.6f);
-        havingGameSounds = status;
+        if (change == gameSoundsChanges)
+            havingGameSounds = status;
     }
 
     public virtual void setHasDoneIntro(bool status)

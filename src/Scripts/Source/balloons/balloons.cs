@@ -630,9 +630,10 @@ public class balloons : UnityEngine.MonoBehaviour
                 bonusText.setColor(currentColorInCurrentDagging.getColor());
                 bonusText.setPosition(hitsInCurrentDagging[hitsInCurrentDagging.Count - 1]);
                 bonusText.rectTransform.sizeDelta = new UnityEngine.Vector2(50, 50);
-                Instance.score = Instance.score + 3;
+                int bonus = (int)((3 * UnityEngine.Mathf.Ceil(UnityEngine.Mathf.Pow((hitsInCurrentDagging.Count - 1), 1.3f))));
+                Instance.score = Instance.score + bonus;
                 Instance.showScoreInUI();
-                bonusText.show(((int)((3 * UnityEngine.Mathf.Ceil(UnityEngine.Mathf.Pow((hitsInCurrentDagging.Count - 1), 1.3f))))));
+                bonusText.show(bonus);
 
             }
 
@@ -752,8 +753,7 @@ public class balloons : UnityEngine.MonoBehaviour
 
         public void GotFeature()
         {
-            if (withMusic) 
-                taken_features++;
+            taken_features++;
         }
 
         [System.NonSerialized]
