@@ -47,7 +47,7 @@ public static partial class Scenes
         var player = Obj("player");
         WithAnimator(player, "shoot", "shootIsHit");
         Box(player, new Vector3(0.6f, 1.6f, 0.6f), true);
-        u script = player.AddComponent<u>();
+        footballPlayer script = player.AddComponent<footballPlayer>();
 
         var target = Obj("target");
         target.transform.position = new Vector3(-0.4f, 1.2f, 4);

@@ -5,7 +5,7 @@ public class footballScoreHandler : MonoBehaviour {
 	public playerPrefs playerPrefs;
 	public AudioSource crowdGoalSound;
 	public AudioSource coinSound;
-	public u player;
+	public footballPlayer player;
 
 	void Start () {
 	

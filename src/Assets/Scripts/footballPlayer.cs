@@ -6,7 +6,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.Analytics;
 
 
-public class u : MonoBehaviour {
+public class footballPlayer : MonoBehaviour {
 
 	private Rigidbody rb;
 	private Animator anim;
