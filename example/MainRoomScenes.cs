@@ -47,7 +47,7 @@ public static partial class Scenes
     static void MainRoom()
     {
         playerPrefs prefs = SceneHandler();
-        Obj("globalVariables", null, typeof(golbalVariables));
+        Obj("globalVariables", null, typeof(globalVariables));
         Obj("AudioManager", null, typeof(AudioManager));
         GameObject music = Obj("backgroundMusic");
         Sound(music, "mainRoomMusic", 600).Play();
@@ -97,7 +97,7 @@ public static partial class Scenes
     static void Prayer()
     {
         playerPrefs prefs = SceneHandler();
-        Obj("globalVariables", null, typeof(golbalVariables));
+        Obj("globalVariables", null, typeof(globalVariables));
         Camera starting = Obj("StartingCamera", null, typeof(Camera)).GetComponent<Camera>();
         starting.transform.position = new Vector3(0, 3, -5);
         starting.transform.rotation = Quaternion.Euler(30, 0, 0);

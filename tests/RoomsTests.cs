@@ -64,7 +64,7 @@ public class RoomsTests
     [Fact]
     public void MainRoomKeepsTheCurrentClothsModelDressedAndCountsTheVisit()
     {
-        int visits = golbalVariablesOb.mainRoomVisits;
+        int visits = globalVariablesOb.mainRoomVisits;
         Game.Load("mainRoom");
         PlayerManager manager = Game.Get<PlayerManager>("PlayerManager");
         GameObject child = GameObject.Find("saudi_child");
@@ -168,7 +168,7 @@ public class RoomsTests
         Assert.True(GameObject.Find("throughCoinBG") != null && Game.Get<Image>("throughCoinButton").enabled);
         Game.Do("call PlayerManager throughCoinNow");
         Assert.True(Anim("saudi_child").GetBool("throughCoin"));
-        Assert.InRange(PlayerPrefs.GetInt("last_through_coin"), golbalVariablesOb.getTimestamp() - 2, golbalVariablesOb.getTimestamp());
+        Assert.InRange(PlayerPrefs.GetInt("last_through_coin"), globalVariablesOb.getTimestamp() - 2, globalVariablesOb.getTimestamp());
     }
 
     [Fact]
@@ -177,7 +177,7 @@ public class RoomsTests
         foreach (int minutesAgo in new[] { 0, 719, 721 })
         {
             Game.Reset();
-            PlayerPrefs.SetInt("last_through_coin", golbalVariablesOb.getTimestamp() - minutesAgo * 60);
+            PlayerPrefs.SetInt("last_through_coin", globalVariablesOb.getTimestamp() - minutesAgo * 60);
             Game.Do("scene mainRoom", "wait 0.1", "call saudi_child canDoOtherActions 1", "call PlayerManager throughCoinNow");
             Assert.Equal(minutesAgo > 720, Anim("saudi_child").GetBool("throughCoin"));
         }
@@ -225,14 +225,14 @@ public class RoomsTests
         Game.Reset();
         Application.targetFrameRate = 0;
         Game.Do("scene mainRoom");
-        int loaded = golbalVariablesOb.getTimestamp();
+        int loaded = globalVariablesOb.getTimestamp();
         System.Threading.Thread.Sleep(1100);
         Game.Do("wait 1.1");
         Assert.Matches(@"^\d+ FPS$", Game.Get<Text>("fps").text);
         Assert.Same(Camera.main, Game.Get<Canvas>("Canvas").worldCamera);
         Assert.InRange(Anim("saudi_child").GetFloat("lastTransitionSince"), 1f, 1.2f);
         int now = (int)(DateTime.UtcNow - new DateTime(1970, 1, 1, 8, 0, 0, DateTimeKind.Utc)).TotalSeconds;
-        Assert.InRange(golbalVariablesOb.getTimestamp(), Math.Max(loaded + 1, now - 1), now);
+        Assert.InRange(globalVariablesOb.getTimestamp(), Math.Max(loaded + 1, now - 1), now);
         Assert.Equal(30, Application.targetFrameRate);
 
         Image rate = Game.Get<Image>("rateButton");

@@ -49,7 +49,7 @@ public class clickToBuyFood : MonoBehaviour
 
     public virtual bool canBuy()
     {
-        return this.price <= golbalVariablesOb._score ? true : false;
+        return this.price <= globalVariablesOb._score ? true : false;
     }
 
     public virtual void onDrag()

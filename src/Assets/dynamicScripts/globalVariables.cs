@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class golbalVariablesOb : UnityEngine.MonoBehaviour
+public class globalVariablesOb : UnityEngine.MonoBehaviour
 {
     [System.NonSerialized]
     public static int _score;
@@ -53,13 +53,13 @@ public class golbalVariablesOb : UnityEngine.MonoBehaviour
         return timestamp;
     }
 
-    static golbalVariablesOb()
+    static globalVariablesOb()
     {
     }
 }
 
 [System.Serializable]
-public class golbalVariables : UnityEngine.MonoBehaviour
+public class globalVariables : UnityEngine.MonoBehaviour
 {
     private float time = 0;
     
@@ -68,14 +68,14 @@ public class golbalVariables : UnityEngine.MonoBehaviour
         time += UnityEngine.Time.deltaTime;
         if (!(time <= 1))
         {
-            golbalVariablesOb.UpdateTimeStamp();
+            globalVariablesOb.UpdateTimeStamp();
             time = 0;
         }
     }
 
     public virtual void Awake()
     {
-        golbalVariablesOb.UpdateTimeStamp();
+        globalVariablesOb.UpdateTimeStamp();
     }
 
     public virtual void Main()

@@ -8,8 +8,8 @@ public class mainRoomScript : UnityEngine.MonoBehaviour
     
     public virtual void Awake()
     {
-        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animator>().SetInteger("mainRoomVisits", golbalVariablesOb.mainRoomVisits);
-        golbalVariablesOb.mainRoomVisits++;
+        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animator>().SetInteger("mainRoomVisits", globalVariablesOb.mainRoomVisits);
+        globalVariablesOb.mainRoomVisits++;
     }
 
     public virtual void Main()

@@ -6,13 +6,13 @@ public class playerPrefs : UnityEngine.MonoBehaviour
 {
     public virtual void Awake()
     {
-        golbalVariablesOb._score = UnityEngine.PlayerPrefs.GetInt("score", 0);
-        golbalVariablesOb._trophy = UnityEngine.PlayerPrefs.GetFloat("trophy", 0);
-        golbalVariablesOb._play_percent = UnityEngine.PlayerPrefs.GetFloat("play_percent", 0);
-        golbalVariablesOb._pray_percent = UnityEngine.PlayerPrefs.GetFloat("pray_percent", 0);
-        golbalVariablesOb._sleep_percent = UnityEngine.PlayerPrefs.GetFloat("sleep_percent", 0);
-        golbalVariablesOb._eat_percent = UnityEngine.PlayerPrefs.GetFloat("eat_percent", 0);
-        golbalVariablesOb._last_through_coin = UnityEngine.PlayerPrefs.GetInt("last_through_coin", 0);
+        globalVariablesOb._score = UnityEngine.PlayerPrefs.GetInt("score", 0);
+        globalVariablesOb._trophy = UnityEngine.PlayerPrefs.GetFloat("trophy", 0);
+        globalVariablesOb._play_percent = UnityEngine.PlayerPrefs.GetFloat("play_percent", 0);
+        globalVariablesOb._pray_percent = UnityEngine.PlayerPrefs.GetFloat("pray_percent", 0);
+        globalVariablesOb._sleep_percent = UnityEngine.PlayerPrefs.GetFloat("sleep_percent", 0);
+        globalVariablesOb._eat_percent = UnityEngine.PlayerPrefs.GetFloat("eat_percent", 0);
+        globalVariablesOb._last_through_coin = UnityEngine.PlayerPrefs.GetInt("last_through_coin", 0);
     }
 
     public static bool isWithMusic()
@@ -50,15 +50,15 @@ public class playerPrefs : UnityEngine.MonoBehaviour
 
     public virtual void increasePlayPercent(float value)
     {
-        golbalVariablesOb._play_percent = UnityEngine.Mathf.Min(golbalVariablesOb._play_percent + value, 100);
-        UnityEngine.PlayerPrefs.SetFloat("play_percent", golbalVariablesOb._play_percent);
+        globalVariablesOb._play_percent = UnityEngine.Mathf.Min(globalVariablesOb._play_percent + value, 100);
+        UnityEngine.PlayerPrefs.SetFloat("play_percent", globalVariablesOb._play_percent);
         UnityEngine.PlayerPrefs.Save();
     }
 
     public virtual void updateScore(int points)
     {
-        golbalVariablesOb._score += points;
-        UnityEngine.PlayerPrefs.SetInt("score", golbalVariablesOb._score);
+        globalVariablesOb._score += points;
+        UnityEngine.PlayerPrefs.SetInt("score", globalVariablesOb._score);
         UnityEngine.PlayerPrefs.Save();
     }
 
@@ -69,15 +69,15 @@ public class playerPrefs : UnityEngine.MonoBehaviour
 
     public virtual void updateTrophy(float value)
     {
-        golbalVariablesOb._trophy += value;
-        UnityEngine.PlayerPrefs.SetFloat("trophy", golbalVariablesOb._trophy);
+        globalVariablesOb._trophy += value;
+        UnityEngine.PlayerPrefs.SetFloat("trophy", globalVariablesOb._trophy);
         UnityEngine.PlayerPrefs.Save();
     }
 
     public virtual void updateLastThroughCoin()
     {
-        golbalVariablesOb._last_through_coin = golbalVariablesOb.getTimestamp();
-        UnityEngine.PlayerPrefs.SetInt("last_through_coin", golbalVariablesOb._last_through_coin);
+        globalVariablesOb._last_through_coin = globalVariablesOb.getTimestamp();
+        UnityEngine.PlayerPrefs.SetInt("last_through_coin", globalVariablesOb._last_through_coin);
         UnityEngine.PlayerPrefs.Save();
     }
 

@@ -57,8 +57,8 @@ public class throughCoin : UnityEngine.MonoBehaviour
         float secondsCanThroughCoinsIn = minutesCanThroughCoinsIn * 60;
         while (true)
         {
-            int timestamp = golbalVariablesOb.getTimestamp();
-            int secondsSinceLastThrough = timestamp - golbalVariablesOb._last_through_coin;
+            int timestamp = globalVariablesOb.getTimestamp();
+            int secondsSinceLastThrough = timestamp - globalVariablesOb._last_through_coin;
             if (!(secondsSinceLastThrough >= secondsCanThroughCoinsIn))
                 canThroughCoinLimitedByTime = false;
             else

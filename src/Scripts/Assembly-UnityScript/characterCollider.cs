@@ -9,7 +9,7 @@ public class characterCollider : MonoBehaviour
 	private bool isTalking;
 	private float lastHitSince = 0;
 	private bool hasHitBefore = false;
-	private int lastReminderSince = golbalVariablesOb.getTimestamp();
+	private int lastReminderSince = globalVariablesOb.getTimestamp();
 	private bool HasSleep = false;
 	private Dictionary<string, bool> AnimatorParameters;
 	public virtual void Start()
@@ -40,19 +40,19 @@ public class characterCollider : MonoBehaviour
 		}
 		if (AnimatorParameters.ContainsKey("sleep_percent"))
 		{
-			anim.SetFloat("sleep_percent", golbalVariablesOb._sleep_percent);
+			anim.SetFloat("sleep_percent", globalVariablesOb._sleep_percent);
 		}
 		if (AnimatorParameters.ContainsKey("play_percent"))
 		{
-			anim.SetFloat("play_percent", golbalVariablesOb._play_percent);
+			anim.SetFloat("play_percent", globalVariablesOb._play_percent);
 		}
 		if (AnimatorParameters.ContainsKey("pray_percent"))
 		{
-			anim.SetFloat("pray_percent", golbalVariablesOb._pray_percent);
+			anim.SetFloat("pray_percent", globalVariablesOb._pray_percent);
 		}
 		if (AnimatorParameters.ContainsKey("eat_percent"))
 		{
-			anim.SetFloat("eat_percent", golbalVariablesOb._eat_percent);
+			anim.SetFloat("eat_percent", globalVariablesOb._eat_percent);
 		}
 		if (AnimatorParameters.ContainsKey("lastHitSince"))
 		{
@@ -60,7 +60,7 @@ public class characterCollider : MonoBehaviour
 		}
 		if (AnimatorParameters.ContainsKey("lastReminderSince"))
 		{
-			anim.SetInteger("lastReminderSince", golbalVariablesOb.getTimestamp() - lastReminderSince);
+			anim.SetInteger("lastReminderSince", globalVariablesOb.getTimestamp() - lastReminderSince);
 		}
 	}
 	public virtual void handleClickEvent(Vector3 position)
@@ -89,7 +89,7 @@ public class characterCollider : MonoBehaviour
 	}
 	public virtual void UpdateLastReminderSince()
 	{
-		lastReminderSince = golbalVariablesOb.getTimestamp();
+		lastReminderSince = globalVariablesOb.getTimestamp();
 		Debug.Log("let us update");
 	}
 	public virtual void Main()
