@@ -4,7 +4,7 @@ using UnityEngine;
 public class lastTransitionSince : UnityEngine.MonoBehaviour
 {
     private UnityEngine.Animator anim;
-    private float dn = 0;
+    private float sinceLastTransition = 0;
     
     public virtual void Start()
     {
@@ -14,9 +14,9 @@ public class lastTransitionSince : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         if (anim.IsInTransition(0))
-            dn = 0;
-        dn += UnityEngine.Time.deltaTime;
-        anim.SetFloat("lastTransitionSince", dn);
+            sinceLastTransition = 0;
+        sinceLastTransition += UnityEngine.Time.deltaTime;
+        anim.SetFloat("lastTransitionSince", sinceLastTransition);
     }
 
     public virtual void Main()

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 public class featureBalloon: MonoBehaviour {
   public balloon balloonScript;
   public balloonsFeaturesTypes type;
-  public balloon_feature @object;
+  public balloon_feature feature;
 
   public virtual void setRandomType(){
     var type = (balloonsFeaturesTypes)Random.Range(0, System.Enum.GetValues(typeof(balloonsFeaturesTypes)).Length);
@@ -14,14 +14,14 @@ public class featureBalloon: MonoBehaviour {
   public virtual featureBalloon setType(balloonsFeaturesTypes val){
     type = val;
     balloonScript = GetComponent<balloon>();
-    if(type == balloonsFeaturesTypes.time_down) @object = new time_down();
-    if(type == balloonsFeaturesTypes.all_current_color) @object = new all_current_color();
-    if(type == balloonsFeaturesTypes.balloons_health) @object = new balloons_health();
-    @object.setBalloonScript(balloonScript);
-    @object.show();
+    if(type == balloonsFeaturesTypes.time_down) feature = new time_down();
+    if(type == balloonsFeaturesTypes.all_current_color) feature = new all_current_color();
+    if(type == balloonsFeaturesTypes.balloons_health) feature = new balloons_health();
+    feature.setBalloonScript(balloonScript);
+    feature.show();
     return this;
   }
   public virtual void activateFeature(){
-    @object.activateFeature();
+    feature.activateFeature();
   }
 }

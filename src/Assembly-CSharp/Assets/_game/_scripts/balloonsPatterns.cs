@@ -220,9 +220,9 @@ public class balloonsPatterns : MonoBehaviour
         IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsPatternsData.Keys);
         while (enumerator.MoveNext())
         {
-            object item2 = enumerator.Current;
-            if (!(item2 is string)) item2 = Boo.Lang.Runtime.RuntimeServices.Coerce(item2, typeof(string));
-            item = (string)item2;
+            object current = enumerator.Current;
+            if (!(current is string)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(string));
+            item = (string)current;
             allKeys.Add(item);
             UnityScript.Lang.UnityRuntimeServices.Update(enumerator, item);
         }
@@ -237,9 +237,9 @@ public class balloonsPatterns : MonoBehaviour
         IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(a);
         while (enumerator.MoveNext())
         {
-            object item2 = enumerator.Current;
-            if (!(item2 is string)) item2 = Boo.Lang.Runtime.RuntimeServices.Coerce(item2, typeof(string));
-            item = (string)item2;
+            object current = enumerator.Current;
+            if (!(current is string)) current = Boo.Lang.Runtime.RuntimeServices.Coerce(current, typeof(string));
+            item = (string)current;
             if (b.Contains(item))
             {
                 c.Add(item);
@@ -253,10 +253,10 @@ public class balloonsPatterns : MonoBehaviour
 
     public static balloonPattern getPattern(int patternsCount, List<string> white)
     {
-        bool flag = false;
-        string k = null;
-        balloonPattern obj = null;
-        int num = 0;
+        bool patternFound = false;
+        string key = null;
+        balloonPattern pattern = null;
+        int trials = 0;
         List<string> namesList = new List<string>();
 
         if (white.Count != 0)
@@ -266,43 +266,43 @@ public class balloonsPatterns : MonoBehaviour
 
         while (true)
         {
-            if (num > 30)
+            if (trials > 30)
             {
                 Debug.Log("balloons.Patterns.trials exceeded");
                 break;
             }
-            int num3 = UnityEngine.Random.Range(0, namesList.Count);
-            k = namesList[num3];
-            if (lastPattern == k)
+            int index = UnityEngine.Random.Range(0, namesList.Count);
+            key = namesList[index];
+            if (lastPattern == key)
             {
-                num++;
+                trials++;
                 continue;
             }
-            object obj3 = balloonsPatternsData[k];
-            if (!(obj3 is balloonPattern)) obj3 = Boo.Lang.Runtime.RuntimeServices.Coerce(obj3, typeof(balloonPattern));
-            obj = (balloonPattern)obj3;
-            if (obj.max > 0 && patternsCount > obj.max)
+            object data = balloonsPatternsData[key];
+            if (!(data is balloonPattern)) data = Boo.Lang.Runtime.RuntimeServices.Coerce(data, typeof(balloonPattern));
+            pattern = (balloonPattern)data;
+            if (pattern.max > 0 && patternsCount > pattern.max)
             {
-                namesList.RemoveAt(num3);
-                num++;
+                namesList.RemoveAt(index);
+                trials++;
                 continue;
             }
-            if (obj.min > 0 && patternsCount < obj.min)
+            if (pattern.min > 0 && patternsCount < pattern.min)
             {
-                num++;
+                trials++;
                 continue;
             }
-            flag = true;
-            num++;
-            if (!flag)
+            patternFound = true;
+            trials++;
+            if (!patternFound)
             {
                 continue;
             }
             break;
         }
-        lastPattern = k;
+        lastPattern = key;
         lastAppearedFeatureSince++;
-        return obj;
+        return pattern;
     }
 
 
