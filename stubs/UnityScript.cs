@@ -25,11 +25,6 @@ namespace UnityScript.Lang
         public IEnumerator GetEnumerator() { return items.GetEnumerator(); }
     }
 
-    public static class Extensions
-    {
-        public static int get_length(System.Array array) { return array.Length; }
-    }
-
     public static class UnityRuntimeServices
     {
         public static IEnumerator GetEnumerator(object obj) { return ((IEnumerable)obj).GetEnumerator(); }

@@ -77,9 +77,7 @@ public class PlayerManager : MonoBehaviour
     public virtual void wearCurrentCloth(cloths cloth, int ind)
     {
         Material[] mats = Player.GetComponentInChildren<Renderer>().materials;
-        var clothIndToWear = ind;
-
-        Material clothMat = mats[clothIndToWear];
+        Material clothMat = mats[ind];
         clothMat.SetTexture("_MainTex", (Texture) Resources.Load("goods/cloths/" + cloth.name, typeof(Texture)));
     }
 

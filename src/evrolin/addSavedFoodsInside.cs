@@ -22,10 +22,9 @@ public class addSavedFoodsInside : MonoBehaviour
         var i = 0;
         foreach (DictionaryEntry item in foodsHolder)
         {
-            var key = ((string) item.Key);
-            var foodName = key;
+            var foodName = (string) item.Key;
             food foodFromData = (food) goodsManager.getDefineGoodObject(foodName);
-            int foodCount = ((int) item.Value);
+            int foodCount = (int) item.Value;
             GameObject ob = Instantiate(this.foodPrefab, Vector3.zero, Quaternion.identity);
             ob.transform.SetParent(gameObject.transform, false);
             float newLeftPos = this.leftOffset * i;

@@ -49,7 +49,7 @@ public class clickToBuyFood : MonoBehaviour
 
     public virtual bool canBuy()
     {
-        return this.price <= globalVariablesOb._score ? true : false;
+        return this.price <= globalVariablesOb._score;
     }
 
     public virtual void onDrag()

@@ -134,7 +134,7 @@ public class mathPatterns : MonoBehaviour
 
 	public static mathEquation  getBestMathEquation ( int patternsCount ){
 
-		mathEquation equation = default(mathEquation);
+		mathEquation equation = null;
 
 
 		int trials = 0;
@@ -160,7 +160,7 @@ public class mathPatterns : MonoBehaviour
 				if (equationTrials > 25){
 					Debug.Log("equationTrials exceeded");
 					break;
-				};
+				}
 
 				equation = new mathEquation();
 				equation.type = pattern.type;

@@ -7,7 +7,7 @@ public class assignMainCameraToCanvasRender : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        canvas = ((UnityEngine.Component)this).GetComponent<UnityEngine.Canvas>();
+        canvas = GetComponent<UnityEngine.Canvas>();
         canvas.worldCamera = UnityEngine.Camera.main;
     }
 

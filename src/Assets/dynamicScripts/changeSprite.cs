@@ -11,7 +11,7 @@ public class changeSprite : UnityEngine.MonoBehaviour
     
     public virtual void Awake()
     {
-        imageComp = ((UnityEngine.Component)this).GetComponent<UnityEngine.UI.Image>();
+        imageComp = GetComponent<UnityEngine.UI.Image>();
         originalSprite = imageComp.sprite;
     }
 

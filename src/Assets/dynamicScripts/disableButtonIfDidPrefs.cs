@@ -10,7 +10,7 @@ public class disableButtonIfDidPrefs : UnityEngine.MonoBehaviour
     
     public virtual void Awake()
     {
-        changeSpriteScript = ((UnityEngine.Component)this).GetComponent<changeSprite>();
+        changeSpriteScript = GetComponent<changeSprite>();
     }
 
     public virtual void Start()

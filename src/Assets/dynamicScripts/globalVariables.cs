@@ -66,7 +66,7 @@ public class globalVariables : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         time += UnityEngine.Time.deltaTime;
-        if (!(time <= 1))
+        if (time > 1)
         {
             globalVariablesOb.UpdateTimeStamp();
             time = 0;

@@ -8,7 +8,7 @@ public class lastTransitionSince : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        anim = ((UnityEngine.Component)this).GetComponent<UnityEngine.Animator>();
+        anim = GetComponent<UnityEngine.Animator>();
     }
 
     public virtual void Update()

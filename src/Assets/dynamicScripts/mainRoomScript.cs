@@ -8,7 +8,7 @@ public class mainRoomScript : UnityEngine.MonoBehaviour
     
     public virtual void Awake()
     {
-        ((UnityEngine.Component)this).GetComponent<UnityEngine.Animator>().SetInteger("mainRoomVisits", globalVariablesOb.mainRoomVisits);
+        GetComponent<UnityEngine.Animator>().SetInteger("mainRoomVisits", globalVariablesOb.mainRoomVisits);
         globalVariablesOb.mainRoomVisits++;
     }
 

@@ -5,7 +5,7 @@ public class onSceneLeave : UnityEngine.MonoBehaviour
 {
     public virtual void OnDestroy()
     {
-        UnityEngine.Debug.Log(("hhhhlllllllll"));
+        UnityEngine.Debug.Log("hhhhlllllllll");
     }
 
     public virtual void Main()

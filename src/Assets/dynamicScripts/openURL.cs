@@ -24,7 +24,7 @@ public class openURL : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator openAlternative()
     {
-        yield return new UnityEngine.WaitForSeconds((float)1);
+        yield return new UnityEngine.WaitForSeconds(1);
         if (leftApp == false)
             UnityEngine.Application.OpenURL(alternative);
         leftApp = false;

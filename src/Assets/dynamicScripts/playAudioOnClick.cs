@@ -20,13 +20,13 @@ public class playAudioOnClick : UnityEngine.MonoBehaviour
         if (UnityEngine.Input.touchCount > 0)
         {
             if (UnityEngine.Input.GetTouch(0).phase == UnityEngine.TouchPhase.Began)
-                handleClickEvent((UnityEngine.Vector3)UnityEngine.Input.GetTouch(0).position);
+                handleClickEvent(UnityEngine.Input.GetTouch(0).position);
         }
         if (isPlaying && audiosWillBeDoneAfter <= 0)
         {
             isPlaying = false;
             audiosWillBeDoneAfter = 0;
-            if ((UnityEngine.Object)finalMicrophoneScript != (UnityEngine.Object)null)
+            if (finalMicrophoneScript != null)
                 StartCoroutine(finalMicrophoneScript.setHavingGameSounds(false));
         }
         if (isPlaying)
@@ -40,17 +40,17 @@ public class playAudioOnClick : UnityEngine.MonoBehaviour
         UnityEngine.RaycastHit hit = new UnityEngine.RaycastHit();
         int layerMask = UnityEngine.LayerMask.GetMask(new string[] { "audioSourceObject" });
         var ray = UnityEngine.Camera.main.ScreenPointToRay(position);
-        if (UnityEngine.Physics.Raycast(ray, out hit, (float)100, layerMask))
+        if (UnityEngine.Physics.Raycast(ray, out hit, 100, layerMask))
         {
             UnityEngine.GameObject go = hit.transform.gameObject;
             UnityEngine.AudioSource ausrc = go.GetComponent<UnityEngine.AudioSource>();
-            if ((UnityEngine.Object)ausrc != (UnityEngine.Object)null && !ausrc.isPlaying)
+            if (ausrc != null && !ausrc.isPlaying)
             {
                 ausrc.Play();
                 isPlaying = true;
                 canClick = false;
                 finalMicrophoneScript = UnityEngine.GameObject.Find("saudi_child").GetComponent<finalMicrophone>();
-                if ((UnityEngine.Object)finalMicrophoneScript != (UnityEngine.Object)null)
+                if (finalMicrophoneScript != null)
                     StartCoroutine(finalMicrophoneScript.setHavingGameSounds(true));
                 if (ausrc.clip.length > audiosWillBeDoneAfter)
                     audiosWillBeDoneAfter = ausrc.clip.length + 0.1f;

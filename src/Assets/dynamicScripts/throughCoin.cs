@@ -14,10 +14,9 @@ public class throughCoin : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        throughCoin _this = this;
         anim = PlayerManager.Player.GetComponent<UnityEngine.Animator>();
         throughCoinBG.SetActive(false);
-        StartCoroutine(_this.checkThroughCounter());
+        StartCoroutine(checkThroughCounter());
     }
 
     public virtual void Update()
@@ -59,7 +58,7 @@ public class throughCoin : UnityEngine.MonoBehaviour
         {
             int timestamp = globalVariablesOb.getTimestamp();
             int secondsSinceLastThrough = timestamp - globalVariablesOb._last_through_coin;
-            if (!(secondsSinceLastThrough >= secondsCanThroughCoinsIn))
+            if (secondsSinceLastThrough < secondsCanThroughCoinsIn)
                 canThroughCoinLimitedByTime = false;
             else
                 canThroughCoinLimitedByTime = true;

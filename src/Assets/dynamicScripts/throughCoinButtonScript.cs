@@ -10,7 +10,7 @@ public class throughCoinButtonScript : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        buttonImage = ((UnityEngine.Component)this).GetComponent<UnityEngine.UI.Image>();
+        buttonImage = GetComponent<UnityEngine.UI.Image>();
         originalSprite = buttonImage.sprite;
         switchToDisabled();
     }

@@ -29,7 +29,7 @@ public class characterCollider : MonoBehaviour
 		}
 		if (Input.touchCount > 0)
 		{
-			if ((Input.GetTouch(0).phase == TouchPhase.Began))
+			if (Input.GetTouch(0).phase == TouchPhase.Began)
 			{
 				this.handleClickEvent(Input.GetTouch(0).position);
 			}
@@ -68,7 +68,7 @@ public class characterCollider : MonoBehaviour
 		RaycastHit hit;
 		int mask = LayerMask.GetMask(new string[]{"characterOrgan"});
 		Ray ray = Camera.main.ScreenPointToRay(position);
-		if ((Physics.Raycast(ray, out hit, 20f, mask)))
+		if (Physics.Raycast(ray, out hit, 20f, mask))
 		{
 			hasHitBefore = true;
 			lastHitSince = 0;

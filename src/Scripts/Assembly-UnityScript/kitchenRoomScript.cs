@@ -22,7 +22,7 @@ public class kitchenRoomScript : MonoBehaviour
 		if (!isPorcessingBack)
 		{
 			isPorcessingBack = true;
-			if ((eatenFood > 0))
+			if (eatenFood > 0)
 			{
 				this.GetComponent<Animator>().SetTrigger("readAfterEatDuaa");
 			}
@@ -34,7 +34,7 @@ public class kitchenRoomScript : MonoBehaviour
 	}
 	public virtual void AfterEatDuaaIsRead()
 	{
-		if ((eatenFood > 0))
+		if (eatenFood > 0)
 		{
 			AdMobAdsManager.showAdIfPossible();
 		}

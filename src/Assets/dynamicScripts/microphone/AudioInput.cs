@@ -40,8 +40,8 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
 
     public virtual void Start()
     {
-        aud = ((UnityEngine.Component)this).GetComponent<UnityEngine.AudioSource>();
-        characterColliderScript = ((UnityEngine.Component)this).GetComponent<characterCollider>();
+        aud = GetComponent<UnityEngine.AudioSource>();
+        characterColliderScript = GetComponent<characterCollider>();
         initMicrophone();
     }
 
@@ -51,16 +51,16 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
             return;
         if (!isMicrophoneInitialized)
             return;
-        if ((UnityEngine.Time.time - microphoneInitializedTime >= maxListeningTime - 1))
+        if (UnityEngine.Time.time - microphoneInitializedTime >= maxListeningTime - 1)
         {
             if (isListening && listeningLength >= minimumListeningPeriod)
             {
-                UnityEngine.Debug.Log(("Shoud stop and play and initialize again"));
+                UnityEngine.Debug.Log("Shoud stop and play and initialize again");
                 stopListeningAndPlayAudio();
             }
             else
             {
-                UnityEngine.Debug.Log(("Shoud stop and initialize again"));
+                UnityEngine.Debug.Log("Shoud stop and initialize again");
                 StopMicrophone();
                 initMicrophone();
             }
@@ -77,7 +77,7 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
             {
                 if (isListening && listeningLength < minimumListeningPeriod && lastPeriodLoudness < listeningThreshold)
                 {
-                    UnityEngine.Debug.Log(("Too short: " + listeningLength));
+                    UnityEngine.Debug.Log("Too short: " + listeningLength);
                     stopListening();
                 }
             }
@@ -95,9 +95,9 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
     {
         characterColliderScript.setIsListening(false);
         isListening = false;
-        if ((bool)(UnityEngine.Object)recordingImage)
+        if (recordingImage)
             recordingImage.enabled = false;
-        UnityEngine.Debug.Log(("Stopped Listening \r\n Talk Time: " + (listeningLength - consecutiveSilence) + "s \r\n Recording Length: " + listeningLength + "s  \r\n Start Time " + listeningStartTime + " \r\n Current Time: " + UnityEngine.Time.time + " \r\n consecutiveSilence: " + consecutiveSilence + " \r\n microphoneInitializedTime: " + microphoneInitializedTime));
+        UnityEngine.Debug.Log("Stopped Listening \r\n Talk Time: " + (listeningLength - consecutiveSilence) + "s \r\n Recording Length: " + listeningLength + "s  \r\n Start Time " + listeningStartTime + " \r\n Current Time: " + UnityEngine.Time.time + " \r\n consecutiveSilence: " + consecutiveSilence + " \r\n microphoneInitializedTime: " + microphoneInitializedTime);
         listeningLength = 0;
         listeningStartTime = 0;
     }
@@ -105,11 +105,11 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
     public virtual void stopListeningAndPlayAudio()
     {
         StopMicrophone();
-        if ((bool)(UnityEngine.Object)playingImage)
+        if (playingImage)
             playingImage.enabled = true;
         aud.Play();
         float startFrom = listeningStartTime - microphoneInitializedTime - consecutiveSilence;
-        if (!(startFrom >= 0))
+        if (startFrom < 0)
             startFrom = 0;
         aud.time = startFrom;
         Invoke("stopPlayingAndStartListening", listeningLength / aud.pitch);
@@ -121,7 +121,7 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
     public virtual void stopPlayingAndStartListening()
     {
         initMicrophone();
-        if ((bool)(UnityEngine.Object)playingImage)
+        if (playingImage)
             playingImage.enabled = false;
         aud.Stop();
         isPlayingBack = false;
@@ -130,9 +130,9 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
 
     public virtual void startListening()
     {
-        if ((bool)(UnityEngine.Object)recordingImage)
+        if (recordingImage)
             recordingImage.enabled = true;
-        UnityEngine.Debug.Log(("start listening"));
+        UnityEngine.Debug.Log("start listening");
         listeningStartTime = UnityEngine.Time.time;
         isListening = true;
         characterColliderScript.setIsListening(true);
@@ -159,9 +159,9 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
                     lastPeriodTotalLoudness = 0;
                     lastPeriodTimer = 0;
                 }
-                if ((bool)(UnityEngine.Object)loudness)
-                    ((UnityEngine.UI.Text)loudness).text = lastPeriodLoudness.ToString();
-                if ((bool)(UnityEngine.Object)loudnessSlider)
+                if (loudness)
+                    loudness.text = lastPeriodLoudness.ToString();
+                if (loudnessSlider)
                     loudnessSlider.value = UnityEngine.Mathf.Lerp(loudnessSlider.value, currentLoudness, 1);
                 lastPeriodTimer = lastPeriodTimer + UnityEngine.Time.deltaTime;
                 lastPeriodLoudnessCounts++;
@@ -173,14 +173,14 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
 
     public virtual void initMicrophone()
     {
-        if (((System.Array)UnityEngine.Microphone.devices).Length > 0)
+        if (UnityEngine.Microphone.devices.Length > 0)
         {
             aud.clip = UnityEngine.Microphone.Start(null, true, maxListeningTime, samplesRate);
             iPhoneSpeaker.ForceToSpeaker();
             StartCoroutine("WaitForMicrophoneToInitialize");
         }
         else
-            UnityEngine.Debug.LogWarning(("Microphone not connected!"));
+            UnityEngine.Debug.LogWarning("Microphone not connected!");
     }
 
     public virtual System.Collections.IEnumerator WaitForMicrophoneToInitialize()
@@ -238,7 +238,7 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
 
     public virtual void OnApplicationPause(bool pauseStatus)
     {
-        if (pauseStatus && (UnityEngine.Object)micStatus != (UnityEngine.Object)null)
+        if (pauseStatus && micStatus != null)
             micStatus.text = "Pause";
     }
 
@@ -263,7 +263,7 @@ public class finalMicrophone : UnityEngine.MonoBehaviour
         for (var index = 0; index < samplesCount; ++index)
         {
             float thisLoudness = clipSampleData[index] * clipSampleData[index];
-            if (!(curLoudness >= thisLoudness))
+            if (curLoudness < thisLoudness)
                 curLoudness = thisLoudness;
         }
         return UnityEngine.Mathf.Sqrt(curLoudness);

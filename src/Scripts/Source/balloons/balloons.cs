@@ -118,7 +118,7 @@ public class balloons : UnityEngine.MonoBehaviour
         
         balloonsUIClouds.Instance.showClouds(4);
 
-        particlesCanvasRectTransform = ((UnityEngine.Component)((UnityEngine.Component)this.particles).transform.parent).GetComponent<UnityEngine.RectTransform>();
+        particlesCanvasRectTransform = this.particles.transform.parent.GetComponent<UnityEngine.RectTransform>();
         
         restart();
     }
@@ -188,20 +188,20 @@ public class balloons : UnityEngine.MonoBehaviour
 
     public void showBestRecordInUI()
     {
-        this.bestRecordUI.text = (System.Convert.ToString(bestRecord) as string);
+        this.bestRecordUI.text = System.Convert.ToString(bestRecord);
     }
 
     public void showScoreInUI()
     {
-        this.scoreUI.text = (System.Convert.ToString(score) as string);
+        this.scoreUI.text = System.Convert.ToString(score);
     }
 
     public void initializeBalloons(int count)
     {
         for (int i = 0; i < count; i++)
         {
-            UnityEngine.GameObject BalloonPrefab = this.balloonsPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(balloonsPrefabs))];
-            UnityEngine.GameObject go = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(BalloonPrefab));
+            UnityEngine.GameObject BalloonPrefab = this.balloonsPrefabs[UnityEngine.Random.Range(0, balloonsPrefabs.Length)];
+            UnityEngine.GameObject go = UnityEngine.Object.Instantiate(BalloonPrefab);
             go.transform.SetParent(BalloonsCanvas.transform);
             this.balloonsList.Push(go.GetComponent<balloon>());
         }
@@ -211,8 +211,8 @@ public class balloons : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            UnityEngine.GameObject BalloonPrefab = this.featureBalloonsPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(featureBalloonsPrefabs))];
-            UnityEngine.GameObject go = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(BalloonPrefab));
+            UnityEngine.GameObject BalloonPrefab = this.featureBalloonsPrefabs[UnityEngine.Random.Range(0, featureBalloonsPrefabs.Length)];
+            UnityEngine.GameObject go = UnityEngine.Object.Instantiate(BalloonPrefab);
             go.transform.SetParent(BalloonsCanvas.transform);
             this.FeatureBalloonsList.Push(go.GetComponent<balloon>());
         }
@@ -222,7 +222,7 @@ public class balloons : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            balloonBonus go = (balloonBonus)UnityEngine.Object.Instantiate(this.bonusTextPrefab);
+            balloonBonus go = UnityEngine.Object.Instantiate(this.bonusTextPrefab);
             go.transform.SetParent(BombedBalloonsCanvas.transform);
             this.bonusTextsList.Push(go.GetComponent<balloonBonus>());
         }
@@ -232,8 +232,8 @@ public class balloons : UnityEngine.MonoBehaviour
     {
         for (int i = 0; i < count; i++)
         {
-            UnityEngine.GameObject BalloonPrefab = this.bombedBalloonsPrefabs[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(bombedBalloonsPrefabs))];
-            UnityEngine.GameObject go = ((UnityEngine.GameObject)UnityEngine.Object.Instantiate(BalloonPrefab));
+            UnityEngine.GameObject BalloonPrefab = this.bombedBalloonsPrefabs[UnityEngine.Random.Range(0, bombedBalloonsPrefabs.Length)];
+            UnityEngine.GameObject go = UnityEngine.Object.Instantiate(BalloonPrefab);
             go.transform.SetParent(BombedBalloonsCanvas.transform);
             this.BombedBalloonsList.Push(go.GetComponent<bombedBalloon>());
         }
@@ -242,7 +242,7 @@ public class balloons : UnityEngine.MonoBehaviour
     public balloonBonus getBonusText()
     {
 
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(bonusTextsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(bonusTextsList);
 
         while (enumerator.MoveNext())
         {
@@ -254,12 +254,12 @@ public class balloons : UnityEngine.MonoBehaviour
 
         }
         this.initializeBonusTexts(2);
-        return ((balloonBonus)Boo.Lang.Runtime.RuntimeServices.Coerce(this.bonusTextsList[((int)(bonusTextsList.length-1))], typeof(balloonBonus)));
+        return ((balloonBonus)Boo.Lang.Runtime.RuntimeServices.Coerce(this.bonusTextsList[bonusTextsList.length - 1], typeof(balloonBonus)));
     }
 
     public bombedBalloon getBombedBalloon()
     {
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(BombedBalloonsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(BombedBalloonsList);
         while (enumerator.MoveNext())
         {
             var balloonScript = ((bombedBalloon)Boo.Lang.Runtime.RuntimeServices.Coerce(enumerator.Current, typeof(bombedBalloon)));
@@ -270,13 +270,13 @@ public class balloons : UnityEngine.MonoBehaviour
             }
         }
         this.initializeBumbedBalloons(5);
-        return (bombedBalloon)(BombedBalloonsList[((int)(BombedBalloonsList.length - 1))]);
+        return (bombedBalloon)(BombedBalloonsList[BombedBalloonsList.length - 1]);
 
     }
 
     public balloon getBalloon()
     {
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList);
         while (enumerator.MoveNext())
         {
             var balloonScript = 
@@ -289,14 +289,14 @@ public class balloons : UnityEngine.MonoBehaviour
             }
         }
         this.initializeBalloons(5);
-        return (balloon)(balloonsList[((int)(balloonsList.length - 1))]);
+        return (balloon)(balloonsList[balloonsList.length - 1]);
 
     }
 
     public balloon getFeatureBalloon()
     {
         shown_features++;
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(FeatureBalloonsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(FeatureBalloonsList);
         while (enumerator.MoveNext())
         {
             var balloonScript =
@@ -309,7 +309,7 @@ public class balloons : UnityEngine.MonoBehaviour
             }
         }
         this.initializeFeatureBalloons(2);
-        return (balloon)(FeatureBalloonsList[((int)(FeatureBalloonsList.length - 1))]);
+        return (balloon)(FeatureBalloonsList[FeatureBalloonsList.length - 1]);
 
     }
 
@@ -317,7 +317,7 @@ public class balloons : UnityEngine.MonoBehaviour
     {
         int count = 0;
 
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList);
         while (enumerator.MoveNext())
         {
             var balloonScript = 
@@ -345,7 +345,7 @@ public class balloons : UnityEngine.MonoBehaviour
     {
         int count = 0;
 
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList);
         while (enumerator.MoveNext())
         {
             var balloonScript = 
@@ -374,7 +374,7 @@ public class balloons : UnityEngine.MonoBehaviour
     public System.Collections.Generic.List<string> getHiddenColors()
     {
         System.Collections.Generic.List<string> hiddenColors = new System.Collections.Generic.List<string>();
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(colorsNames));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(colorsNames);
         
         while (enumerator.MoveNext())
         {
@@ -383,7 +383,7 @@ public class balloons : UnityEngine.MonoBehaviour
             if (colorName != currentColor) hiddenColors.Add(colorName);
         }
 
-        System.Collections.IEnumerator enumerator2 = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList));
+        System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList);
 
 
         while (enumerator2.MoveNext())
@@ -417,7 +417,7 @@ public class balloons : UnityEngine.MonoBehaviour
 
     public void hideAllBalloons()
     {
-        System.Collections.IEnumerator enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList));
+        System.Collections.IEnumerator enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsList);
         while (enumerator.MoveNext())
         {
             balloon balloonScript = 
@@ -433,7 +433,7 @@ public class balloons : UnityEngine.MonoBehaviour
             balloonScript.hide();
         }
 
-        System.Collections.IEnumerator enumerator2 = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(FeatureBalloonsList));
+        System.Collections.IEnumerator enumerator2 = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(FeatureBalloonsList);
         while (enumerator2.MoveNext())
         {
             var balloonScript = 
@@ -509,7 +509,7 @@ public class balloons : UnityEngine.MonoBehaviour
 
         colorsNames = new System.Collections.Generic.List<string>();
 
-        var enumerator = ((System.Collections.IEnumerator)UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsColors.Keys));
+        var enumerator = UnityScript.Lang.UnityRuntimeServices.GetEnumerator(balloonsColors.Keys);
 
             while (enumerator.MoveNext())
             {
@@ -626,7 +626,7 @@ public class balloons : UnityEngine.MonoBehaviour
         {
             if (hitsInCurrentDagging.Count > 1)
             {
-                balloonBonus bonusText = ((balloonBonus)Instance.getBonusText());
+                balloonBonus bonusText = Instance.getBonusText();
                 bonusText.setColor(currentColorInCurrentDagging.getColor());
                 bonusText.setPosition(hitsInCurrentDagging[hitsInCurrentDagging.Count - 1]);
                 bonusText.rectTransform.sizeDelta = new UnityEngine.Vector2(50, 50);
@@ -725,12 +725,11 @@ public class balloons : UnityEngine.MonoBehaviour
         {
             int i = 0;
 
-            UnityEngine.AudioSource[] popSoundSources2 = this.popSoundSources;
-            int length = popSoundSources2.Length;
+            int length = this.popSoundSources.Length;
             
             while (i < length)
             {
-                UnityEngine.AudioSource audioSource = popSoundSources2[i];
+                UnityEngine.AudioSource audioSource = this.popSoundSources[i];
                 if (!audioSource.isPlaying)
                 {
                     audioSource.clip = clip;
@@ -743,12 +742,12 @@ public class balloons : UnityEngine.MonoBehaviour
 
         public void PopSound()
         {
-            PlaySound((this.PopSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.PopSounds))] as UnityEngine.AudioClip));
+            PlaySound(this.PopSounds[UnityEngine.Random.Range(0, this.PopSounds.Length)]);
         }
 
         public void FeatureSound()
         {
-            PlaySound((this.FeatureSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.FeatureSounds))] as UnityEngine.AudioClip));
+            PlaySound(this.FeatureSounds[UnityEngine.Random.Range(0, this.FeatureSounds.Length)]);
         }
 
         public void GotFeature()
@@ -762,12 +761,12 @@ public class balloons : UnityEngine.MonoBehaviour
         public void wrongBalloonSound()
         {
             if (withMusic)
-                PlaySound((this.wrongBalloonSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.wrongBalloonSounds))] as UnityEngine.AudioClip));
+                PlaySound(this.wrongBalloonSounds[UnityEngine.Random.Range(0, this.wrongBalloonSounds.Length)]);
         }
 
         public void BonusSound()
         {
-            PlaySound((this.BonusSounds[UnityEngine.Random.Range(0, UnityScript.Lang.Extensions.get_length(this.BonusSounds))] as UnityEngine.AudioClip));
+            PlaySound(this.BonusSounds[UnityEngine.Random.Range(0, this.BonusSounds.Length)]);
         }
 
         public void onBackPressed()

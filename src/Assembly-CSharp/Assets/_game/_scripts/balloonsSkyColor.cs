@@ -34,7 +34,6 @@ public class balloonsSkyColor : MonoBehaviour
     {
         Color first = this.colorsList[this.lastColorIndex];
         Color second;
-        second = new Color();
         if (this.lastColorIndex < this.colorsList.Count - 1)
             second = this.colorsList[this.lastColorIndex + 1];
         else
