@@ -52,10 +52,6 @@ public class globalVariablesOb : UnityEngine.MonoBehaviour
             UpdateTimeStamp();
         return timestamp;
     }
-
-    static globalVariablesOb()
-    {
-    }
 }
 
 [System.Serializable]

@@ -15,8 +15,4 @@ public class mainRoomScript : UnityEngine.MonoBehaviour
     public virtual void Main()
     {
     }
-
-    static mainRoomScript()
-    {
-    }
 }

@@ -5,7 +5,7 @@ public class kitchenRoomScript : MonoBehaviour
 {
 	[System.NonSerialized]
 	public static GameObject Player;
-	private bool isPorcessingBack = false;
+	private bool isProcessingBack = false;
 	public AudioSource afterEatDuaa;
 	public switchScene switchSceneScript;
 	public int eatenFood = 0;
@@ -19,9 +19,9 @@ public class kitchenRoomScript : MonoBehaviour
 	}
 	public virtual void BackIsPressed()
 	{
-		if (!isPorcessingBack)
+		if (!isProcessingBack)
 		{
-			isPorcessingBack = true;
+			isProcessingBack = true;
 			if (eatenFood > 0)
 			{
 				this.GetComponent<Animator>().SetTrigger("readAfterEatDuaa");

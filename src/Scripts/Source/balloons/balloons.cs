@@ -680,8 +680,8 @@ public class balloons : UnityEngine.MonoBehaviour
             if (errors == maxAllowedErrors + 1 && Advertisement.IsReady("rewardedVideo"))
             {
                 UnityEngine.Debug.Log("Show panel to offer reward");
-                balloonsExtraLifeScript extraLifeScirpt = ((balloonsExtraLifeScript)ExtraLifeCanvas.GetComponent(typeof(balloonsExtraLifeScript)));
-                extraLifeScirpt.showPanel(score);
+                balloonsExtraLifeScript extraLifeScript = ((balloonsExtraLifeScript)ExtraLifeCanvas.GetComponent(typeof(balloonsExtraLifeScript)));
+                extraLifeScript.showPanel(score);
 
                 isPaused = true;
             }
