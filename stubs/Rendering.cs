@@ -35,8 +35,6 @@ namespace UnityEngine
         public string name;
     }
 
-    public struct AnimatorStateInfo { }
-
     // Keeps the parameters the scripts set; the host's clips (animation events) are sent by SendMessage.
     public class Animator : Behaviour
     {
@@ -51,7 +49,6 @@ namespace UnityEngine
         public float GetFloat(string name) { return values.TryGetValue(name, out object v) && v is float f ? f : 0; }
         public int GetInteger(string name) { return values.TryGetValue(name, out object v) && v is int i ? i : 0; }
         public bool IsInTransition(int layerIndex) { return false; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
 
     public class ParticleSystem : Component

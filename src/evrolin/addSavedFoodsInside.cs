@@ -23,7 +23,6 @@ public class addSavedFoodsInside : MonoBehaviour
         foreach (DictionaryEntry item in foodsHolder)
         {
             var foodName = (string) item.Key;
-            food foodFromData = (food) goodsManager.getDefineGoodObject(foodName);
             int foodCount = (int) item.Value;
             GameObject ob = Instantiate(this.foodPrefab, Vector3.zero, Quaternion.identity);
             ob.transform.SetParent(gameObject.transform, false);

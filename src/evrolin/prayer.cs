@@ -29,8 +29,6 @@ public class prayer : MonoBehaviour
 
     public virtual void Update()
     {
-        var stateInfo = this.anim.GetCurrentAnimatorStateInfo(0);
-
         if (!this.hasDoneIntro)
         {
             this.hasDoneIntro = this.anim.GetBool("hasDoneIntro");
