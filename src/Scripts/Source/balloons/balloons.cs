@@ -630,7 +630,7 @@ public class balloons : UnityEngine.MonoBehaviour
                 bonusText.setColor(currentColorInCurrentDagging.getColor());
                 bonusText.setPosition(hitsInCurrentDagging[hitsInCurrentDagging.Count - 1]);
                 bonusText.rectTransform.sizeDelta = new UnityEngine.Vector2(50, 50);
-                int bonus = (int)((3 * UnityEngine.Mathf.Ceil(UnityEngine.Mathf.Pow((hitsInCurrentDagging.Count - 1), 1.3f))));
+                int bonus = (int)(3 * UnityEngine.Mathf.Ceil(UnityEngine.Mathf.Pow(hitsInCurrentDagging.Count - 1, 1.3f)));
                 Instance.score = Instance.score + bonus;
                 Instance.showScoreInUI();
                 bonusText.show(bonus);
